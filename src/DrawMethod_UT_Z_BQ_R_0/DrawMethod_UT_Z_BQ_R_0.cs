@@ -43,22 +43,22 @@ namespace DrawMethod_UT_Z_BQ_R_0
                 ulong outerPlineId = CCreateObject.CreatePline(ref outerPoints[0], outerPoints.Length, true);
                 ulong innerPlineId = CCreateObject.CreatePline(ref innerPoints[0], innerPoints.Length, true);
                 ulong[] profileIDs = new ulong[2] { outerPlineId, innerPlineId };
-                ulong beam = CCreateObject.LoftSolid(ref profileIDs[0], profileIDs.Length);
+                ulong block = CCreateObject.LoftSolid(ref profileIDs[0], profileIDs.Length);
                 CCreateObject.ObjectDelete(outerPlineId);
                 CCreateObject.ObjectDelete(innerPlineId);
 
-                CCreateObject.ObjectTransform_Z(beam, north);
-                CCreateObject.ObjectMove(beam, new Point(0, 0, 0), new Point(BP_X, BP_Y, BP_Z));
+                CCreateObject.ObjectTransform_Z(block, north);
+                CCreateObject.ObjectMove(block, new Point(0, 0, 0), new Point(BP_X, BP_Y, BP_Z));
                 foreach (var kvp in s)
                 {
-                    Tools.AddXData(beam, kvp.Key, kvp.Value);
+                    Tools.AddXData(block, kvp.Key, kvp.Value);
                 }
                 foreach (var kvp in d)
                 {
-                    Tools.AddXData(beam, kvp.Key, kvp.Value.ToString());
+                    Tools.AddXData(block, kvp.Key, kvp.Value.ToString());
                 }
                 Color c = (Color)new System.Web.UI.WebControls.WebColorConverter().ConvertFromString(s["color"]);
-                Tools.SetObjectColor(beam, c.R, c.G, c.B);
+                Tools.SetObjectColor(block, c.R, c.G, c.B);
             });
         }
     }
